@@ -360,24 +360,27 @@ namespace RichTextEditor
                     int oldPos = mMain.rtbDoc.SelectionStart;
                     string theword = listBox1.SelectedItem.ToString();
                     int wordLength = theword.Length ;
-                    // Each pass replaces the current selection, then searches again from the start
-                    // of the whole text with an ordinal, case-insensitive comparison.
+                    int searchStart = 0;
+                    mMain.rtbDoc.SelectionLength = 0;
+                    // The first pass only searches from the start of the text. Each later pass
+                    // replaces the match, then searches on from the end of that replacement with
+                    // an ordinal, case-insensitive comparison, so each occurrence is replaced once.
                     while (true)
                     {
                         if (mMain.rtbDoc.SelectedText.Length != 0)
                         {
                             this.mMain.rtbDoc.SelectedText = theword;
                         }
-                        int pos = mMain.rtbDoc.Text.IndexOf(this.txtWord.Text, System.StringComparison.OrdinalIgnoreCase);
-                        // The loop stops when there is no match, and also when the match sits at
-                        // index 0.
-                        if (pos == 0 || pos < 0)
+                        int pos = mMain.rtbDoc.Text.IndexOf(this.txtWord.Text, searchStart, System.StringComparison.OrdinalIgnoreCase);
+                        // The loop stops when there is no match.
+                        if (pos < 0)
                         {
                             break;
                         }
                         else
                         {
                             mMain.rtbDoc.Select(pos, this.txtWord.Text.Length);
+                            searchStart = pos + wordLength;
                         }
                     }
                     // The caret is placed at the original selection start plus the replacement
