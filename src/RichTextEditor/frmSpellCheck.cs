@@ -209,6 +209,11 @@ namespace RichTextEditor
             return ((mark == '\n') || (mark == '\t') || (mark == ' '));
         }
 
+        private bool isWordBreak(char mark)
+        {
+            return isPunctuationMark(mark) || isSeparator(mark) || isSpecialChar(mark);
+        }
+
         // return the next missspelled word in the document
         private Spellword getNextMissSpelledWord()
         {
@@ -379,11 +384,26 @@ namespace RichTextEditor
                         }
                         else
                         {
+                            string text = mMain.rtbDoc.Text;
+                            int end = pos + this.txtWord.Text.Length;
+                            // A match inside a longer word is passed over, so only whole words
+                            // are replaced.
+                            if ((pos > 0 && !isWordBreak(text[pos - 1])) || (end < text.Length && !isWordBreak(text[end])))
+                            {
+                                searchStart = end;
+                                continue;
+                            }
+                            // A replacement before the original selection start moves that start
+                            // by the difference in length.
+                            if (pos < oldPos)
+                            {
+                                oldPos = oldPos + wordLength - this.txtWord.Text.Length;
+                            }
                             mMain.rtbDoc.Select(pos, this.txtWord.Text.Length);
                             searchStart = pos + wordLength;
                         }
                     }
-                    // The caret is placed at the original selection start plus the replacement
+                    // The caret is placed at the replaced word's start plus the replacement
                     // length plus one character.
                     mMain.rtbDoc.SelectionStart = oldPos + wordLength + 1;
                     this.setNextMissSpelledWord(0);

@@ -43,18 +43,24 @@ namespace SpellCheck
             {
                 FileStream stream = new FileStream(userFilepath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 StreamReader sr = new StreamReader(stream, Encoding.UTF8);
-                while (sr.Peek() >= 0)
+                try
                 {
-                    string wordEntry = sr.ReadLine().Trim();
-                    if (wordEntry.Length > 0)
+                    while (sr.Peek() >= 0)
                     {
-                        // Hashtable.Add throws on a duplicate key, so a word that appears twice in
-                        // the user file makes loading fail with ArgumentException.
-                        _userWords.Add(wordEntry, wordEntry);
+                        string wordEntry = sr.ReadLine().Trim();
+                        if (wordEntry.Length > 0)
+                        {
+                            // Hashtable.Add throws on a duplicate key, so a word that appears twice in
+                            // the user file makes loading fail with ArgumentException.
+                            _userWords.Add(wordEntry, wordEntry);
+                        }
                     }
                 }
-                stream.Close();
-                sr.Close();
+                finally
+                {
+                    stream.Close();
+                    sr.Close();
+                }
             }
         }
 
@@ -133,20 +139,26 @@ namespace SpellCheck
             string dictionaryPath = Path.Combine(_dictionaryFolder,_dictionaryFile);
             FileStream stream = new FileStream(dictionaryPath, FileMode.Open, FileAccess.Read, FileShare.Read);
             StreamReader sr = new StreamReader(stream, Encoding.UTF8);
-            while (sr.Peek() >= 0)
+            try
             {
-                string wordEntry = sr.ReadLine().Trim();
-                if (wordEntry.Length > 0)
+                while (sr.Peek() >= 0)
                 {
-                    Word word = new Word();
-                    word.Text = wordEntry;
-                    // Each dictionary line becomes a key. A repeated line throws, because
-                    // Hashtable.Add rejects duplicate keys.
-                    BaseWords.Add(word.Text, word);
+                    string wordEntry = sr.ReadLine().Trim();
+                    if (wordEntry.Length > 0)
+                    {
+                        Word word = new Word();
+                        word.Text = wordEntry;
+                        // Each dictionary line becomes a key. A repeated line throws, because
+                        // Hashtable.Add rejects duplicate keys.
+                        BaseWords.Add(word.Text, word);
+                    }
                 }
             }
-            sr.Close();
-            stream.Close();
+            finally
+            {
+                sr.Close();
+                stream.Close();
+            }
 
             // User words are reloaded each time the base list is rebuilt, and the alphabet is
             // rebuilt from the current static vowel and consonant arrays.

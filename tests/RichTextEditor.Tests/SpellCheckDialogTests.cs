@@ -102,11 +102,11 @@ namespace RichTextEditor.Tests
         }
 
         [Fact]
-        public void ReplaceAllReplacesEveryOccurrenceOnceWithASuggestionThatHoldsTheWord()
+        public void ReplaceAllReplacesEveryWholeOccurrenceOnceWithASuggestionThatHoldsTheWord()
         {
             editor.Run(main =>
             {
-                main.rtbDoc.Text = "भार है भार और भार";
+                main.rtbDoc.Text = "भार है भारत और भार";
                 frmSpellCheck dialog = Check(main);
                 Suggestions(dialog).SelectedItem = "भारत";
                 Click(dialog, "btnReplaceAll");
