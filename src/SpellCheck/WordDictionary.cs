@@ -203,7 +203,7 @@ namespace SpellCheck
 
         public System.Collections.Generic.List<string> suggest(string word)
         {
-            System.Collections.Generic.List<string> suggesstiWord = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> suggestedWords = new System.Collections.Generic.List<string>();
             // Only candidates found by Contains are kept. The result follows edit order
             // (deletions, swaps, replacements, insertions) and can hold the same word more than
             // once.
@@ -212,10 +212,10 @@ namespace SpellCheck
             {
                 if (Contains(editWord))
                 {
-                    suggesstiWord.Add(editWord);
+                    suggestedWords.Add(editWord);
                 }
             }
-            return suggesstiWord;
+            return suggestedWords;
         }
 
         public void addToIgnoreList(string word)
