@@ -419,7 +419,7 @@ namespace RichTextEditor
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), message.Error);
+                MessageBox.Show(ex.Message, message.Error);
             }
         }
         /// <summary>
